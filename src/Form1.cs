@@ -1424,8 +1424,8 @@ namespace ElteTec
 		/// </summary>
 		private void Form1_Load(object sender, System.EventArgs e)
 			{
-			Bitmap bm1 = new Bitmap(".\\Program files\\Persian Calendar\\bg1.jpg");
-			Bitmap bm2 = new Bitmap(".\\Program files\\Persian Calendar\\bg2.jpg");
+			Bitmap bm1 = new Bitmap("./Program files/Persian Calendar/bg1.jpg");
+			Bitmap bm2 = new Bitmap("./Program files/Persian Calendar/bg2.jpg");
 
 			pictureBox1.Image = bm1;
 			pictureBox2.Image = bm2;
