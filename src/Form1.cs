@@ -914,13 +914,15 @@ namespace ElteTec
 			}
 
 		/// <summary>
-		/// Toggling Visible and then calling Update repaints the box from its image at once. This
-		/// erases the text drawn with CreateGraphics before the new drawing starts.
+		/// Toggling Visible, taking in the pending repaints and then calling Update repaints the
+		/// box from its image at once. This erases the text drawn with CreateGraphics before the
+		/// new drawing starts.
 		/// </summary>
 		private void FCleanMonthView()
 			{
 			pictureBox1.Visible = false;
 			pictureBox1.Visible = true;
+			Application.DoEvents();
 			pictureBox1.Update();
 			}
 
@@ -1013,6 +1015,7 @@ namespace ElteTec
 			{
 			pictureBox2.Visible = false;
 			pictureBox2.Visible = true;
+			Application.DoEvents();
 			pictureBox2.Update();
 
 			Pen pn = new Pen(Color.Black);
