@@ -1156,6 +1156,9 @@ namespace ElteTec
 				case 11: gr.DrawString("بهمن", fntMonth, brSh4, 161+x, 144+y); break;
 				case 12: gr.DrawString("اسفند", fntMonth, brSh4, 161+x, 144+y); break;
 				}			
+			gr.Dispose();
+			pn.Dispose();
+			brSh.Dispose(); brSh2.Dispose(); brSh3.Dispose(); brSh4.Dispose(); brSh5.Dispose(); brSh6.Dispose(); brSh7.Dispose(); brSh8.Dispose(); brSh9.Dispose();
 			}
 
 		/// <summary>
@@ -1198,13 +1201,14 @@ namespace ElteTec
 
 			int effective1DayPosition, effective2DayPosition;
 			int monthLength = 0;
-			// Month 12 is always 29 days here, and the grid draws no 30th day.
+			// Month 12 has 30 days when the Gregorian year that the Shamsi year starts in is leap,
+			// as DateConverter counts it, and 29 otherwise.
 			if((PCD.iMonth <= 6) && (PCD.iMonth >= 1))
 				monthLength = 31;
 			else if((PCD.iMonth <= 11) && (PCD.iMonth >= 7))
 				monthLength = 30;
 			else if(PCD.iMonth == 12)
-				monthLength = 29;
+				monthLength = DateTime.IsLeapYear(PCD.iYear + 621) ? 30 : 29;
 
 			int isThisShownMonth = 0;
 			if((PCD.iMonth == todayMonth) && (PCD.iYear == todayYear))
@@ -1298,6 +1302,9 @@ namespace ElteTec
 				case 11: gr.DrawString("بهمن", fntMonth, brSh7, 161, 144); gr.DrawString("بهمن", fntMonth, brSh4, 160, 143); break;
 				case 12: gr.DrawString("اسفند", fntMonth, brSh7, 161, 144); gr.DrawString("اسفند", fntMonth, brSh4, 160, 143); break;
 				}
+			gr.Dispose();
+			pn.Dispose();
+			brSh.Dispose(); brSh2.Dispose(); brSh3.Dispose(); brSh4.Dispose(); brSh5.Dispose(); brSh6.Dispose(); brSh7.Dispose(); brSh8.Dispose(); brSh9.Dispose();
 			}
 
 		/// <summary>
@@ -1471,7 +1478,7 @@ namespace ElteTec
 			if((keyPressed<=42) && (keyPressed>=1))
 				{
 				// The month lengths here are the same as in FSortMonthView: 31 days for months
-				// 1-6, 30 for months 7-11, and 29 for month 12.
+				// 1-6, 30 for months 7-11, and 29 for month 12, or 30 in a leap year.
 				if( (currentDate.iMonth <= 6) && (currentDate.iMonth >= 1) )
 					{
 					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= 31) )
@@ -1495,7 +1502,7 @@ namespace ElteTec
 					}
 				else if(currentDate.iMonth == 12)
 					{
-					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= 29) )
+					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= (DateTime.IsLeapYear(currentDate.iYear + 621) ? 30 : 29)) )
 						{
 						currentDate.iDay = keyPressed-zzz+1;
 						lblEvents.Text = FEvents(currentDate);

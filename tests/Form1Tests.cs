@@ -161,6 +161,8 @@ namespace ElteTec.Tests
 		[InlineData(12, 29)]
 		public void GridTapsStopAtTheMonthLength(int month, int length)
 			{
+			// 1404 is a common year, so month 12 has 29 days.
+			Get<PCDate>("currentDate").iYear = 1404;
 			TapMonthButton(12, 60);
 			TapMonthButton(month - 1, 300);
 			int first = FirstCell();
