@@ -24,7 +24,7 @@ namespace ElteTec
 		/// <summary>
 		/// The selected day of the month, which gets the orange highlight. 0 means none.
 		/// </summary>
-		private int comp = 0;
+		private int selectedDay = 0;
 		private int todayDay;
 		private int todayMonth;
 		private int todayYear;
@@ -45,7 +45,7 @@ namespace ElteTec
 		/// <summary>
 		/// Holiday flag set by FEvents. It is 1 when the last date checked is a holiday.
 		/// </summary>
-		private int eee = 0;
+		private int holidayFlag = 0;
 
 		private System.Windows.Forms.PictureBox pictureBox2;
 
@@ -928,13 +928,13 @@ namespace ElteTec
 
 		/// <summary>
 		/// Returns the Gregorian equivalent of the date in brackets, followed by a newline and the
-		/// description of the first event that matches the day, month and year exactly. eee is a
-		/// side output: it is 1 only when the matching entry is a holiday. Callers read eee right
-		/// after this call to pick the day colour.
+		/// description of the first event that matches the day, month and year exactly. holidayFlag
+		/// is a side output: it is 1 only when the matching entry is a holiday. Callers read
+		/// holidayFlag right after this call to pick the day colour.
 		/// </summary>
 		public string FEvents(PCDate PCD)
 			{
-			eee = 0;
+			holidayFlag = 0;
 			string ret;
 			PCDate miladiEvent;
 			miladiEvent = DCE.FShamsiToMiladi(PCD.iDay, PCD.iMonth, PCD.iYear);
@@ -949,7 +949,7 @@ namespace ElteTec
 				// date.
 				if((eDay[k] == PCD.iDay) && (eMonth[k] == PCD.iMonth) && (eYear[k] == PCD.iYear) && (holyDay[k]) )
 					{
-					eee = 1;
+					holidayFlag = 1;
 					return ret+eventDescription[k];
 					}
 				else if((eDay[k] == PCD.iDay) && (eMonth[k] == PCD.iMonth) && (eYear[k] == PCD.iYear) && (!holyDay[k]) )
@@ -1226,7 +1226,7 @@ namespace ElteTec
 				effective2DayPosition = ( (i - 1) % 7 ) * 60 + 220;        
 				effective1DayPosition = (5 - (i - 1) / 7 ) * 60 + 26;
 	
-				// Called only for its eee side effect, which gives the holiday flag for this day.
+				// Called only for its side effect, which sets holidayFlag for this day.
 				string rets = FEvents(PCD);
 
 				// Today gets a larger font. It is drawn twice in light grey at ±1 px offsets and
@@ -1234,7 +1234,7 @@ namespace ElteTec
 				// must come first so that the colour stays on top.
 				if((isThisShownMonth == 1) && (todayDay == PCD.iDay))
 					{
-					if(eee == 1)
+					if(holidayFlag == 1)
 						{
 						gr.DrawString(j.ToString(), fntTodayNow, brSh9, effective1DayPosition-7, effective2DayPosition-8);
 						gr.DrawString(j.ToString(), fntTodayNow, brSh9, effective1DayPosition-5, effective2DayPosition-6);
@@ -1247,16 +1247,16 @@ namespace ElteTec
 						gr.DrawString(j.ToString(), fntTodayNow, brSh6, effective1DayPosition-6, effective2DayPosition-7);
 						}
 					}
-				else if(comp == PCD.iDay)
+				else if(selectedDay == PCD.iDay)
 					{
-					if(eee == 1)
+					if(holidayFlag == 1)
 						gr.DrawString(j.ToString(), fntTodayT, brSh5, effective1DayPosition-3, effective2DayPosition-5);
 					else
 						gr.DrawString(j.ToString(), fntTodayT, brSh5, effective1DayPosition-3, effective2DayPosition-5);
 					}
 				else
 					{
-					if(eee == 1)
+					if(holidayFlag == 1)
 						gr.DrawString(j.ToString(), fntToday, brSh2, effective1DayPosition, effective2DayPosition);
 					else
 						gr.DrawString(j.ToString(), fntToday, brSh, effective1DayPosition, effective2DayPosition);
@@ -1485,8 +1485,8 @@ namespace ElteTec
 						{
 						currentDate.iDay = keyPressed-zzz+1;
 						lblEvents.Text = FEvents(currentDate);
-						// comp is the selected day that FSortMonthView highlights in orange.
-						comp = currentDate.iDay;
+						// FSortMonthView highlights selectedDay in orange.
+						selectedDay = currentDate.iDay;
 						FSortMonthView(currentDate);
 						}
 					}
@@ -1496,7 +1496,7 @@ namespace ElteTec
 						{
 						currentDate.iDay = keyPressed-zzz+1;
 						lblEvents.Text = FEvents(currentDate);
-						comp = currentDate.iDay;
+						selectedDay = currentDate.iDay;
 						FSortMonthView(currentDate);
 						}
 					}
@@ -1506,7 +1506,7 @@ namespace ElteTec
 						{
 						currentDate.iDay = keyPressed-zzz+1;
 						lblEvents.Text = FEvents(currentDate);
-						comp = currentDate.iDay;
+						selectedDay = currentDate.iDay;
 						FSortMonthView(currentDate);
 						}
 					}
@@ -1552,9 +1552,9 @@ namespace ElteTec
 			pcDateTemp.iDay = todayDay;
 			pcDateTemp.iMonth = todayMonth;
 			pcDateTemp.iYear = todayYear;
-			// Today becomes the browsed month, and comp marks today's cell as the selected day.
+			// Today becomes the browsed month and the selected day.
 			currentDate = pcDateTemp;
-			comp = pcDateTemp.iDay;
+			selectedDay = pcDateTemp.iDay;
 			// FSortMonthView walks iDay up to the month length plus one, so the date fields are
 			// reset below before FEvents reads them.
 			FSortMonthView(pcDateTemp);

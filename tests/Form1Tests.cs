@@ -125,16 +125,16 @@ namespace ElteTec.Tests
 			{
 			Assert.False(Get<Timer>("timer1").Enabled);
 			Assert.Equal(GregorianText(DateTime.Today), Events());
-			Assert.Equal(Get<int>("todayDay"), Get<int>("comp"));
+			Assert.Equal(Get<int>("todayDay"), Get<int>("selectedDay"));
 			}
 
 		[Fact]
 		public void EventsGiveTheGregorianDateDescriptionAndHoliday()
 			{
 			Assert.Equal("(21/3/2011)\nآغاز نوروز", form.FEvents(new PCDate { iDay = 1, iMonth = 1, iYear = 1390 }));
-			Assert.Equal(1, Get<int>("eee"));
+			Assert.Equal(1, Get<int>("holidayFlag"));
 			Assert.Equal("(9/4/2011)\nولادت حضرت زينب سلام الله عليها و روز پرستار-روز ملي فناوري هسته اي", form.FEvents(new PCDate { iDay = 20, iMonth = 1, iYear = 1390 }));
-			Assert.Equal(0, Get<int>("eee"));
+			Assert.Equal(0, Get<int>("holidayFlag"));
 			Assert.Equal("(20/3/2012)\n", form.FEvents(new PCDate { iDay = 1, iMonth = 1, iYear = 1391 }));
 			}
 
@@ -147,11 +147,11 @@ namespace ElteTec.Tests
 			DateTime day1 = FirstDay();
 
 			TapCell(first + 9);
-			Assert.Equal(10, Get<int>("comp"));
+			Assert.Equal(10, Get<int>("selectedDay"));
 			Assert.Equal(GregorianText(day1.AddDays(9)), Events());
 
 			TapCell(first - 1);
-			Assert.Equal(10, Get<int>("comp"));
+			Assert.Equal(10, Get<int>("selectedDay"));
 			Assert.Equal(GregorianText(day1.AddDays(9)), Events());
 			}
 
@@ -169,9 +169,9 @@ namespace ElteTec.Tests
 			DateTime day1 = FirstDay();
 
 			TapCell(first + length - 1);
-			Assert.Equal(length, Get<int>("comp"));
+			Assert.Equal(length, Get<int>("selectedDay"));
 			TapCell(first + length);
-			Assert.Equal(length, Get<int>("comp"));
+			Assert.Equal(length, Get<int>("selectedDay"));
 			Assert.Equal(GregorianText(day1.AddDays(length - 1)), Events());
 			}
 
