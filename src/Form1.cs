@@ -19,7 +19,7 @@ namespace ElteTec
 		private System.Windows.Forms.Timer timer1;
 		private System.Windows.Forms.PictureBox picAbout;
 		private int i, j, k;
-		private int s;
+		private int dayOfWeekNumber;
 		private int keyPressed;
 		/// <summary>
 		/// The selected day of the month, which gets the orange highlight. 0 means none.
@@ -41,7 +41,7 @@ namespace ElteTec
 		private int[] eYear = new int[105];
 		private string[] eventDescription = new string[105];
 		private string dayToUse;
-		private int dd;
+		private int shownDayOfWeek;
 		/// <summary>
 		/// Holiday flag set by FEvents. It is 1 when the last date checked is a holiday.
 		/// </summary>
@@ -1036,16 +1036,16 @@ namespace ElteTec
 			PCDate checkingDateSh2Mi;
 			checkingDateSh2Mi = DCE.FShamsiToMiladi(checkingDateMi2Sh.iDay, checkingDateMi2Sh.iMonth, checkingDateMi2Sh.iYear);
 			
-			// A Gregorian date that is not valid makes DateTime throw. dd then keeps the weekday
-			// from the previous call.
+			// A Gregorian date that is not valid makes DateTime throw. shownDayOfWeek then keeps
+			// the weekday from the previous call.
 			try
 				{
 				DateTime tempDateTime = new DateTime(PCDen.iYear, PCDen.iMonth, PCDen.iDay);
-				dd = FDayOfWeekInNumberMod(tempDateTime);
+				shownDayOfWeek = FDayOfWeekInNumberMod(tempDateTime);
 				}
 			catch (Exception) { }
 
-			switch (dd)
+			switch (shownDayOfWeek)
                     	  {
                       	  case 1:
                       	      dayToUse = "شنبه";
@@ -1309,21 +1309,21 @@ namespace ElteTec
 
 		/// <summary>
 		/// Persian week order: Saturday is 1 and Friday is 7. This value is both the grid row and
-		/// the index for the day names. s is a field, so every DayOfWeek value sets it.
+		/// the index for the day names. Every DayOfWeek value sets dayOfWeekNumber.
 		/// </summary>
 		private int FDayOfWeekInNumberMod(DateTime DT)
 			{
 			switch(DT.DayOfWeek)
 				{
-				case DayOfWeek.Saturday: s = 1; break;
-				case DayOfWeek.Sunday: s = 2; break;
-				case DayOfWeek.Monday: s = 3; break;
-				case DayOfWeek.Tuesday: s = 4; break;
-				case DayOfWeek.Wednesday: s = 5; break;
-				case DayOfWeek.Thursday: s = 6; break;
-				case DayOfWeek.Friday: s = 7; break;
+				case DayOfWeek.Saturday: dayOfWeekNumber = 1; break;
+				case DayOfWeek.Sunday: dayOfWeekNumber = 2; break;
+				case DayOfWeek.Monday: dayOfWeekNumber = 3; break;
+				case DayOfWeek.Tuesday: dayOfWeekNumber = 4; break;
+				case DayOfWeek.Wednesday: dayOfWeekNumber = 5; break;
+				case DayOfWeek.Thursday: dayOfWeekNumber = 6; break;
+				case DayOfWeek.Friday: dayOfWeekNumber = 7; break;
 				}
-			return s;
+			return dayOfWeekNumber;
 			}
 
 		/// <summary>
@@ -1462,13 +1462,13 @@ namespace ElteTec
 			pageDragDetectionX1 = e.X;
 			pcDateTemp = currentDate;
 			pcDateTemp.iDay = 1;
-			int zzz;
+			int StartDayOfWeek;
 			PCDate PCDTemp = new PCDate();
 			PCDTemp = DCE.FShamsiToMiladi(currentDate.iDay, currentDate.iMonth, currentDate.iYear);
 
 			DateTime DT = new DateTime(PCDTemp.iYear, PCDTemp.iMonth, PCDTemp.iDay);
 
-			zzz = FDayOfWeekInNumberMod(DT);
+			StartDayOfWeek = FDayOfWeekInNumberMod(DT);
 
 			// For grid keys, key - weekday of day 1 + 1 gives the day number. When the first falls
 			// on Monday (3), key 3 is day 1. Keys that fall before day 1 or after the month's end
@@ -1481,9 +1481,9 @@ namespace ElteTec
 				// 1-6, 30 for months 7-11, and 29 for month 12, or 30 in a leap year.
 				if( (currentDate.iMonth <= 6) && (currentDate.iMonth >= 1) )
 					{
-					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= 31) )
+					if( (keyPressed-StartDayOfWeek+1 >= 1) && (keyPressed-StartDayOfWeek+1 <= 31) )
 						{
-						currentDate.iDay = keyPressed-zzz+1;
+						currentDate.iDay = keyPressed-StartDayOfWeek+1;
 						lblEvents.Text = FEvents(currentDate);
 						// FSortMonthView highlights selectedDay in orange.
 						selectedDay = currentDate.iDay;
@@ -1492,9 +1492,9 @@ namespace ElteTec
 					}
 				else if( (currentDate.iMonth <= 11) && (currentDate.iMonth >= 7) )
 					{
-					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= 30) )
+					if( (keyPressed-StartDayOfWeek+1 >= 1) && (keyPressed-StartDayOfWeek+1 <= 30) )
 						{
-						currentDate.iDay = keyPressed-zzz+1;
+						currentDate.iDay = keyPressed-StartDayOfWeek+1;
 						lblEvents.Text = FEvents(currentDate);
 						selectedDay = currentDate.iDay;
 						FSortMonthView(currentDate);
@@ -1502,9 +1502,9 @@ namespace ElteTec
 					}
 				else if(currentDate.iMonth == 12)
 					{
-					if( (keyPressed-zzz+1 >= 1) && (keyPressed-zzz+1 <= (DateTime.IsLeapYear(currentDate.iYear + 621) ? 30 : 29)) )
+					if( (keyPressed-StartDayOfWeek+1 >= 1) && (keyPressed-StartDayOfWeek+1 <= (DateTime.IsLeapYear(currentDate.iYear + 621) ? 30 : 29)) )
 						{
-						currentDate.iDay = keyPressed-zzz+1;
+						currentDate.iDay = keyPressed-StartDayOfWeek+1;
 						lblEvents.Text = FEvents(currentDate);
 						selectedDay = currentDate.iDay;
 						FSortMonthView(currentDate);
@@ -1594,9 +1594,9 @@ namespace ElteTec
 			{
 			pageDragDetectionX1 = e.X;
 
-			int zz = FPositionClicked(e.X, e.Y);
+			int buttonPressed = FPositionClicked(e.X, e.Y);
 
-			switch(zz)
+			switch(buttonPressed)
 				{
 				case 1:
 					{
