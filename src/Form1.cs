@@ -89,7 +89,7 @@ namespace ElteTec
 			}
 		
 		/// <summary>
-		/// pageMovement is the FDouDetection code: 1 moves to the next page, 2 to the previous one,
+		/// pageMovement is the FDragDetection code: 1 moves to the next page, 2 to the previous one,
 		/// and 0 leaves the page as it is. Pages run 1..3 and wrap at both ends, so 3 goes forward
 		/// to 1 and 1 goes back to 3.
 		/// </summary>
@@ -147,7 +147,7 @@ namespace ElteTec
 		/// 2, meaning previous page. Anything shorter returns 0 and counts as a tap. For example,
 		/// press at 300 and release at 180: 120 gives 1.
 		/// </summary>
-		private int FDouDetection(int x1, int x2)
+		private int FDragDetection(int x1, int x2)
 			{
 			if((x1-x2)>=100) return 1;
 			else if((x1-x2)<=-100) return 2;
@@ -1717,19 +1717,19 @@ namespace ElteTec
 		private void pictureBox3_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 			{
 			pageDragDetectionX2 = e.X;
-			FShowCurrentPage(FDouDetection(pageDragDetectionX1, pageDragDetectionX2));
+			FShowCurrentPage(FDragDetection(pageDragDetectionX1, pageDragDetectionX2));
 			}
 
 		private void pictureBox2_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 			{
 			pageDragDetectionX2 = e.X;
-			FShowCurrentPage(FDouDetection(pageDragDetectionX1, pageDragDetectionX2));
+			FShowCurrentPage(FDragDetection(pageDragDetectionX1, pageDragDetectionX2));
 			}
 
 		private void pictureBox1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 			{
 			pageDragDetectionX2 = e.X;
-			FShowCurrentPage(FDouDetection(pageDragDetectionX1, pageDragDetectionX2));
+			FShowCurrentPage(FDragDetection(pageDragDetectionX1, pageDragDetectionX2));
 			}
 
 		/// <summary>

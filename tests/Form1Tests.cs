@@ -303,9 +303,9 @@ namespace ElteTec.Tests
 		[InlineData(300, 200, 1)]
 		[InlineData(200, 300, 2)]
 		[InlineData(300, 201, 0)]
-		public void FDouDetectionNeedsAHundredPixels(int x1, int x2, int move)
+		public void FDragDetectionNeedsAHundredPixels(int x1, int x2, int move)
 			{
-			Assert.Equal(move, Call("FDouDetection", x1, x2));
+			Assert.Equal(move, Call("FDragDetection", x1, x2));
 			}
 		}
 	}
