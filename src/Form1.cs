@@ -1018,17 +1018,9 @@ namespace ElteTec
 			Application.DoEvents();
 			pictureBox2.Update();
 
-			Pen pn = new Pen(Color.Black);
 			Graphics gr = pictureBox2.CreateGraphics();
-			SolidBrush brSh = new SolidBrush(Color.Black);
-			SolidBrush brSh2 = new SolidBrush(Color.DarkRed);
-			SolidBrush brSh3 = new SolidBrush(Color.Red);
 			SolidBrush brSh4 = new SolidBrush(Color.Black);
-			SolidBrush brSh5 = new SolidBrush(Color.Orange);
-			SolidBrush brSh6 = new SolidBrush(Color.Green);
 			SolidBrush brSh7 = new SolidBrush(Color.White);
-			SolidBrush brSh8 = new SolidBrush(Color.Black);
-			SolidBrush brSh9 = new SolidBrush(Color.LightGray);
 
 			PCDate checkingDateMi2Sh;
 			checkingDateMi2Sh = DCE.FMiladiToShamsi(PCDen.iDay, PCDen.iMonth, PCDen.iYear);
@@ -1157,8 +1149,7 @@ namespace ElteTec
 				case 12: gr.DrawString("اسفند", fntMonth, brSh4, 161+x, 144+y); break;
 				}			
 			gr.Dispose();
-			pn.Dispose();
-			brSh.Dispose(); brSh2.Dispose(); brSh3.Dispose(); brSh4.Dispose(); brSh5.Dispose(); brSh6.Dispose(); brSh7.Dispose(); brSh8.Dispose(); brSh9.Dispose();
+			brSh4.Dispose(); brSh7.Dispose();
 			}
 
 		/// <summary>
@@ -1170,13 +1161,12 @@ namespace ElteTec
 			{
 			int cx = -5; 
 			int cy = -10;
-			PCDate tempMonitoring = new PCDate();
+			PCDate tempMonitoring;
 
 			// Wipes what was drawn before, since drawing goes straight onto the control and is not
 			// kept.
 			FCleanMonthView();
 			
-			Pen pn = new Pen(Color.Black);
 			Graphics gr = pictureBox1.CreateGraphics();
 			SolidBrush brSh = new SolidBrush(Color.Black);
 			SolidBrush brSh2 = new SolidBrush(Color.DarkRed);
@@ -1227,7 +1217,7 @@ namespace ElteTec
 				effective1DayPosition = (5 - (i - 1) / 7 ) * 60 + 26;
 	
 				// Called only for its side effect, which sets holidayFlag for this day.
-				string rets = FEvents(PCD);
+				FEvents(PCD);
 
 				// Today gets a larger font. It is drawn twice in light grey at ±1 px offsets and
 				// then in colour on top, red for a holiday and green otherwise. The grey copies
@@ -1303,7 +1293,6 @@ namespace ElteTec
 				case 12: gr.DrawString("اسفند", fntMonth, brSh7, 161, 144); gr.DrawString("اسفند", fntMonth, brSh4, 160, 143); break;
 				}
 			gr.Dispose();
-			pn.Dispose();
 			brSh.Dispose(); brSh2.Dispose(); brSh3.Dispose(); brSh4.Dispose(); brSh5.Dispose(); brSh6.Dispose(); brSh7.Dispose(); brSh8.Dispose(); brSh9.Dispose();
 			}
 
@@ -1370,9 +1359,9 @@ namespace ElteTec
 			// 
 			// lblEvents
 			// 
-			this.lblEvents.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(239)), ((System.Byte)(239)), ((System.Byte)(239)));
+			this.lblEvents.BackColor = System.Drawing.Color.FromArgb(239, 239, 239);
 			resources.ApplyResources(this.lblEvents, "lblEvents");
-			this.lblEvents.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(64)), ((System.Byte)(64)), ((System.Byte)(64)));
+			this.lblEvents.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
 			this.lblEvents.Name = "lblEvents";
 			// 
 			// timer1
@@ -1410,7 +1399,7 @@ namespace ElteTec
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(224)), ((System.Byte)(224)), ((System.Byte)(224)));
+			this.BackColor = System.Drawing.Color.FromArgb(224, 224, 224);
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.picAbout);
 			this.Controls.Add(this.lblEvents);
@@ -1462,13 +1451,11 @@ namespace ElteTec
 			pageDragDetectionX1 = e.X;
 			pcDateTemp = currentDate;
 			pcDateTemp.iDay = 1;
-			int StartDayOfWeek;
-			PCDate PCDTemp = new PCDate();
-			PCDTemp = DCE.FShamsiToMiladi(currentDate.iDay, currentDate.iMonth, currentDate.iYear);
+			PCDate PCDTemp = DCE.FShamsiToMiladi(currentDate.iDay, currentDate.iMonth, currentDate.iYear);
 
 			DateTime DT = new DateTime(PCDTemp.iYear, PCDTemp.iMonth, PCDTemp.iDay);
 
-			StartDayOfWeek = FDayOfWeekInNumberMod(DT);
+			int StartDayOfWeek = FDayOfWeekInNumberMod(DT);
 
 			// For grid keys, key - weekday of day 1 + 1 gives the day number. When the first falls
 			// on Monday (3), key 3 is day 1. Keys that fall before day 1 or after the month's end
